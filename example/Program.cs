@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    static string[] places = { "HighScore", "HSTime", "SecondScore", "SCTime", "ThirdScore", "THTime", "FourScore", "FRTime", "FiveScore", "FITime" };
+    public static string[] places = { "HighScore", "HSTime", "SecondScore", "SCTime", "ThirdScore", "THTime", "FourScore", "FRTime", "FiveScore", "FITime" };
 
     public static void Main(string[] args)
     {

@@ -29,7 +29,7 @@ public class GameTests
         for (int i = 0; i < 5; i++) Engine.Frame(0.1f);
     }
 
-    static string[] keys = { "HighScore", "HSTime", "SecondScore", "SCTime", "ThirdScore", "THTime", "FourScore", "FRTime", "FiveScore", "FITime" };
+    static string[] keys = Program.places;
 
     static void StorePlaces(params object[] places)
     {
