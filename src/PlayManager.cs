@@ -80,13 +80,12 @@ public class PlayManager : MonoBehaviour
         // stays 0.
         Time.timeScale = 0; //time scale is the in-game time represented with 1 as standard seconds, 0 is freezing.
 
-        // The timestamp is the moment this object was created, not the moment the game ended, and
-        // hh is a 12-hour clock with no AM/PM.
-        timeNow = now.ToString("dd.MM hh:mm");//time represented are day/month/hours/minute.
+        now = DateTime.Now; // the moment the game ended, on a 24-hour clock
+        timeNow = now.ToString("dd.MM HH:mm");//time represented are day/month/hours/minute.
 
         // Each tier shifts every lower slot down one and drops the old fifth, so the five keys
-        // stay in descending order. A score equal to any stored value matches no branch and falls
-        // through to the ad panel.
+        // stay in descending order. A score equal to a stored value goes below it, so one that ties
+        // the fifth takes no place and falls through to the ad panel.
         if(score > PlayerPrefs.GetInt("HighScore"))//updating the score position to place higher than originally registered in first place
         {
             hiScore = PlayerPrefs.GetInt("HighScore"); //registering in-game score as highscore if it is higher, it goes to left side/first on list
@@ -112,7 +111,7 @@ public class PlayManager : MonoBehaviour
             SceneManager.LoadScene("LeaderBoard");
             yourScoreTxt.text = "YOUR SCORE" + score.ToString(); //loads up the leaderboard when player get to first place
         }
-        else if (score < PlayerPrefs.GetInt("HighScore") && score > PlayerPrefs.GetInt("SecondScore"))
+        else if (score <= PlayerPrefs.GetInt("HighScore") && score > PlayerPrefs.GetInt("SecondScore"))
         {
             scScore = PlayerPrefs.GetInt("SecondScore"); //when score is lower than highscore but higher than second score, 
            scTime = PlayerPrefs.GetString("SCTime");
@@ -130,7 +129,7 @@ public class PlayManager : MonoBehaviour
             PlayerPrefs.SetString("SCTime", timeNow);
             SceneManager.LoadScene("LeaderBoard");
         }
-        else if (score < PlayerPrefs.GetInt("SecondScore") && score > PlayerPrefs.GetInt("ThirdScore"))
+        else if (score <= PlayerPrefs.GetInt("SecondScore") && score > PlayerPrefs.GetInt("ThirdScore"))
         {
              thScore = PlayerPrefs.GetInt("ThirdScore");
             thTime = PlayerPrefs.GetString("THTime");
@@ -144,7 +143,7 @@ public class PlayManager : MonoBehaviour
             PlayerPrefs.SetString("THTime", timeNow);
             SceneManager.LoadScene("LeaderBoard");
         }
-        else if (score < PlayerPrefs.GetInt("ThirdScore") && score > PlayerPrefs.GetInt("FourScore"))
+        else if (score <= PlayerPrefs.GetInt("ThirdScore") && score > PlayerPrefs.GetInt("FourScore"))
         {
             frScore = PlayerPrefs.GetInt("FourScore");
             frTime = PlayerPrefs.GetString("FRTime");
@@ -154,7 +153,7 @@ public class PlayManager : MonoBehaviour
             PlayerPrefs.SetString("FRTime", timeNow);
             SceneManager.LoadScene("LeaderBoard");
         }
-        else if (score < PlayerPrefs.GetInt("FourScore") && score > PlayerPrefs.GetInt("FiveScore"))
+        else if (score <= PlayerPrefs.GetInt("FourScore") && score > PlayerPrefs.GetInt("FiveScore"))
         {
             PlayerPrefs.SetInt("FiveScore", score);
             PlayerPrefs.SetString("FITime", timeNow);

@@ -111,14 +111,14 @@ public class GameTests
     {
         StorePlaces(50, "a", 40, "b", 30, "c", 20, "d", 10, "e");
         PlayManager playManager = Launch();
-        EndGame(50);
+        EndGame(10);
         Assert.Equal(new object[] { 50, "a", 40, "b", 30, "c", 20, "d", 10, "e" }, Places());
         Assert.Null(SceneManager.requestedScene);
         Assert.Equal(3, Appodeal.shown);
         Assert.Equal(16, Appodeal.hidden);
         Assert.True(playManager.gameOverPanel.activeSelf);
-        Assert.Equal("Your Score:  50", playManager.yourScoreTxt.text);
-        Assert.Equal(50, PlayerPrefs.GetInt("YourScore"));
+        Assert.Equal("Your Score:  10", playManager.yourScoreTxt.text);
+        Assert.Equal(10, PlayerPrefs.GetInt("YourScore"));
     }
 
     [Fact]
